@@ -43,6 +43,8 @@ public class AIscript : MonoBehaviour
 								strat = Random.Range (0, 3);
 				if (strategy == strat) {
 						timesinrow++;
+				} else {
+						timesinrow = 0;
 				}
 				strategy = strat;
 				// A normal strategy lasts 2 to 3 seconds.
@@ -127,10 +129,12 @@ public class AIscript : MonoBehaviour
 				} else if (strategy == 3) {
 				Vector2 temp = new Vector2();
 				Vector2 dif2 = new Vector2(this.gameObject.transform.position.x - body.transform.position.x, this.gameObject.transform.position.y -body.transform.position.y );
-				temp.x = dif2.y > 0 ? 3f : -3f;
-				temp.y = dif2.x*temp.x/dif2.y;
-				// Scales temp to length 7. For example, dif2 (1,2) gives temp (3,1.5), which
-				// becomes about (6.26,3.13).
+				// temp is perpendicular to dif2: clockwise for direction 0, counter-clockwise
+				// otherwise.
+				temp.x = (dif2.y > 0) == (direction == 0) ? 3f : -3f;
+				temp.y = -dif2.x*temp.x/dif2.y;
+				// Scales temp to length 7. For example, dif2 (1,2) and direction 0 give temp
+				// (3,-1.5), which becomes about (6.26,-3.13).
 				float coef = 7/temp.magnitude;
 				temp = temp*coef;
 				rectcenter.x = temp.x + this.gameObject.transform.position.x + PlayersHead.gameObject.transform.position.x*2;

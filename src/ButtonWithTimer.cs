@@ -13,6 +13,7 @@ public class ButtonWithTimer : MonoBehaviour
 	private float fillWidth;
 	private float fillHeight;
 	public SpriteRenderer fill;
+	private Sprite cropped;
 	MButton thisbutton;
 	Game thisgame;
 
@@ -56,7 +57,11 @@ public class ButtonWithTimer : MonoBehaviour
 			// The crop is value*fillHeight tall but at least 1 px. A pivot y of 0.5/value keeps
 			// the pivot at the centre of the full sprite. At value 0.5 the pivot sits at the top
 			// of the half-height crop.
-			fill.sprite = Sprite.Create(fill.sprite.texture,rect,new Vector2(0.5f,(value>0f)?0.5f/value:0f));
+			// Only the previous crop made here is destroyed, never the sprite the button was given.
+			Sprite old = cropped;
+			cropped = fill.sprite = Sprite.Create(fill.sprite.texture,rect,new Vector2(0.5f,(value>0f)?0.5f/value:0f));
+			if (old != null)
+				Destroy (old);
 		}
 	}
 }

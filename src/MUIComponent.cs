@@ -85,7 +85,7 @@ public class MUIComponent : MSprite{
 		// landscape and only when the element plus padding fits in the side gap next to a centred
 		// banner. Example: view width 1920 and banner width 728 give a gap of (1920 - 728) / 2 =
 		// 596. Otherwise they fall back to the plain corners above the banner.
-		if(!MApplication.instance.isLandscape || (width_clear + aligmentPadding.x) * MApplication.instance.scaleFactor * 100f > (MApplication.instance.viewArea.width - MBanner.width)/2f){
+		if(!MApplication.instance.isLandscape || (width_clear * 100f + aligmentPadding.x) * MApplication.instance.scaleFactor > (MApplication.instance.viewArea.width - MBanner.width)/2f){
 				// The fallback overwrites aligment itself, so every later OnResize keeps the
 				// non-deep corner even if orientation or sizes change.
 				if(aligment == AligmentType.BOTTOM_LEFT_DEEP){

@@ -84,8 +84,8 @@ public class MoreGames:MonoBehaviour {
 		if (www.error == null) {
 			// Icons are keyed by URL. OnGUI checks ContainsKey, so a row shows no icon until its
 			// download finishes.
-			icons.Add (url, www.texture);
-			if (icons.Count == iconURLs.Count) {
+			icons [url] = www.texture;
+			if (icons.Count == iconURLs.Distinct ().Count ()) {
 				errors += "\nIcon loaded: " + url;
 				IconsLoaded = true;
 			}

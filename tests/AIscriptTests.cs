@@ -91,7 +91,9 @@ public class AIscriptTests : SceneTest {
 
 		Field(ai, "strategy").SetValue(ai, 3);
 		head.transform.position = new Vector3(1, 0);
-		Near(6.26f + 1 + 2, 3.13f + 2, TargetFrom(1, 2));
+		Near(6.26f + 1 + 2, -3.13f + 2, TargetFrom(1, 2));
+		ai.StartRotation(1);
+		Near(-6.26f + 1 + 2, 3.13f + 2, TargetFrom(1, 2));
 
 		Field(ai, "strategy").SetValue(ai, -1);
 		Near(4, -1, TargetFrom(4, -1));

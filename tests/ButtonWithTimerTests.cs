@@ -20,9 +20,13 @@ public class ButtonWithTimerTests : SceneTest {
 	[Fact]
 	public void RechargesOverTwentySecondsWhileTheFillGrows() {
 		Assert.False(button.enable);
+		Sprite given = fill.sprite;
 		Engine.Frame();
+		Sprite firstCrop = fill.sprite;
 		Assert.Equal(1, fill.sprite.rect.height);
 		Frames(499);
+		Assert.True((bool)Field(firstCrop, "destroyed").GetValue(firstCrop));
+		Assert.False((bool)Field(given, "destroyed").GetValue(given));
 		Assert.Equal(0.5f, timer.value, 3);
 		Assert.Equal(64, fill.sprite.rect.height, 2);
 		Assert.Equal(64, fill.sprite.pivot.y, 2);

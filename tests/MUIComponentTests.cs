@@ -53,11 +53,13 @@ public class MUIComponentTests : SceneTest {
 		MBanner.width = 320;
 		MBanner.height = 48;
 		Element fits = Make(MUIComponent.AligmentType.BOTTOM_LEFT_DEEP);
+		Element padded = Make(MUIComponent.AligmentType.BOTTOM_LEFT_DEEP, 50);
 		Element wide = Make(MUIComponent.AligmentType.BOTTOM_RIGHT_DEEP);
 		wide.transform.localScale = new Vector3(6, 1, 1);
 		Engine.Frame();
 		Assert.Equal(MUIComponent.AligmentType.BOTTOM_LEFT_DEEP, fits.aligment);
 		Edges(-8.333f, -5, fits);
+		Assert.Equal(MUIComponent.AligmentType.BOTTOM_LEFT_DEEP, padded.aligment);
 		Assert.Equal(MUIComponent.AligmentType.BOTTOM_RIGHT, wide.aligment);
 		Edges(8.333f - 6, -4, wide);
 
