@@ -127,32 +127,28 @@ public class AIscript : MonoBehaviour
 						rectcenter = PlayersHead.transform.position + (PlayersHead.transform.position - PlayersHead.transform.parent.Find ("body").position)*1.8f;
 						aimRect.Set (rectcenter.x - rectwidth * 0.5f, rectcenter.y - rectheight * 0.5f, rectwidth, rectheight);
 				} else if (strategy == 3) {
-				Vector2 temp = new Vector2();
-				Vector2 dif2 = new Vector2(this.gameObject.transform.position.x - body.transform.position.x, this.gameObject.transform.position.y -body.transform.position.y );
-				// temp is perpendicular to dif2: clockwise for direction 0, counter-clockwise
-				// otherwise.
-				temp.x = (dif2.y > 0) == (direction == 0) ? 3f : -3f;
-				temp.y = -dif2.x*temp.x/dif2.y;
-				// Scales temp to length 7. For example, dif2 (1,2) and direction 0 give temp
-				// (3,-1.5), which becomes about (6.26,-3.13).
-				float coef = 7/temp.magnitude;
-				temp = temp*coef;
-				rectcenter.x = temp.x + this.gameObject.transform.position.x + PlayersHead.gameObject.transform.position.x*2;
-				rectcenter.y = temp.y + this.gameObject.transform.position.y + PlayersHead.gameObject.transform.position.y*2;
+				Vector2 tangent = new Vector2();
+				Vector2 fromBody = new Vector2(this.gameObject.transform.position.x - body.transform.position.x, this.gameObject.transform.position.y -body.transform.position.y );
+				// tangent is perpendicular to fromBody: clockwise for direction 0,
+				// counter-clockwise otherwise.
+				tangent.x = (fromBody.y > 0) == (direction == 0) ? 3f : -3f;
+				tangent.y = -fromBody.x*tangent.x/fromBody.y;
+				// Scales tangent to length 7. For example, fromBody (1,2) and direction 0 give
+				// tangent (3,-1.5), which becomes about (6.26,-3.13).
+				tangent = tangent*(7/tangent.magnitude);
+				rectcenter.x = tangent.x + this.gameObject.transform.position.x + PlayersHead.gameObject.transform.position.x*2;
+				rectcenter.y = tangent.y + this.gameObject.transform.position.y + PlayersHead.gameObject.transform.position.y*2;
 				} else {
 					rectcenter = this.gameObject.transform.position;
 				}
-				float speed = gameObject.GetComponent<Rigidbody2D> ().velocity.magnitude;
-				Vector3 trace;
-				trace = rectcenter; //Vector3 to Vector2 to vector3
+				Vector3 target = rectcenter; //Vector3 to Vector2 to vector3
 				// Velocity is 10 times the distance to the target, capped at controller.maxSpeed.
 				// A gap of 0.3 gives 3, while a gap of 1 gives 10, which is scaled down to the
 				// cap.
-				Vector2 needVelocity = ((trace - this.gameObject.transform.position)*10);
-				float coef1 = needVelocity.magnitude;
-				if (coef1 > controller.maxSpeed) {
-						float coef2 = controller.maxSpeed / coef1;
-						needVelocity = needVelocity * coef2;
+				Vector2 needVelocity = ((target - this.gameObject.transform.position)*10);
+				float needSpeed = needVelocity.magnitude;
+				if (needSpeed > controller.maxSpeed) {
+						needVelocity = needVelocity * (controller.maxSpeed / needSpeed);
 				}
 				GetComponent<Rigidbody2D> ().velocity = needVelocity;
 				// A constant upward force is added every physics step on top of the set velocity.
