@@ -8,10 +8,8 @@ public class XMLNodeList : ArrayList {
 	// Pop Method
 	public XMLNode Pop() {
 		// Calling Pop on an empty list throws, because it indexes Count-1.
-		XMLNode end = null;
-
 		// Fetch the last element
-		end = (XMLNode)this[this.Count-1];
+		XMLNode end = (XMLNode)this[this.Count-1];
 
 		// Remove the last element
 		this.Remove(end);
@@ -75,7 +73,7 @@ public class XMLNode : Hashtable {
 				if (current is ArrayList) {
 					// Any ArrayList stored in a node has to be an XMLNodeList for this cast to
 					// succeed.
-					list = (XMLNodeList)(current as ArrayList);
+					list = (XMLNodeList)current;
 					hasChildList = true;
 				} else {
 					// Anything that is not a list ends the path
