@@ -56,9 +56,9 @@ public class MoreGames:MonoBehaviour {
 		// Expects a JSON array of objects. Each "name", "url" and "img" value goes into its own
 		// list, so index i in names, urls and iconURLs refers to one app only while every entry
 		// carries all three keys.
-		List<object> apps = (MiniJSON.Json.Deserialize (rawData) as List<object>);
+		List<object> apps = MiniJSON.Json.Deserialize (rawData) as List<object>;
 		foreach (object app in apps) {
-			Dictionary<string, object> oneApp = (app as Dictionary<string, object>);
+			Dictionary<string, object> oneApp = app as Dictionary<string, object>;
 			foreach (KeyValuePair<string,object> keyvalue in oneApp){
 				if (keyvalue.Key == "name") {
 					names.Add (keyvalue.Value.ToString ());
@@ -113,7 +113,7 @@ public class MoreGames:MonoBehaviour {
 		}
 		// Each app gets an equal share of the view height. For example, 800 px with 4 apps gives
 		// 200 px per row, and the icon is capped by size.
-		float sizeOneApp = names.Count > 0 ? MApplication.instance.viewArea.height / (float)names.Count : MApplication.instance.viewArea.height; //Height for one app
+		float sizeOneApp = names.Count > 0 ? MApplication.instance.viewArea.height / names.Count : MApplication.instance.viewArea.height; //Height for one app
 		float iconSize = Mathf.Min (size, sizeOneApp); //SIze of icon
 		for(int i=0;i<names.Count;i++) {
 			
